@@ -1,0 +1,13 @@
+namespace Org.BouncyCastle.Crypto
+{
+	public interface IAsymmetricCipherKeyPairGenerator
+	{
+		/// <summary>
+		/// Init must be called before GenerateKeyPair.
+		/// </summary>
+		void Init(
+			KeyGenerationParameters parameters);
+
+        AsymmetricCipherKeyPair GenerateKeyPair();
+    }
+}
