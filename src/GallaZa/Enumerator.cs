@@ -75,6 +75,18 @@ namespace GallaZa
 	public enum ImageSizeMode
 	{
 		/// <summary>Imageアイテムのサイズに合わせてImageを表示します。</summary>
-		AutoSize 
+		AutoSize,
+		/// <summary>Imageのサイズに合わせてImageアイテムを表示します。</summary>
+		Image
+	}
+
+	/// <summary>テキストを書く方向を定義します。</summary>
+	[Serializable()]
+	public enum WritingDirection
+	{
+		/// <summary>横書きでテキストを書きます。</summary>
+		Horizontal,
+		/// <summary>縦書きでテキストを書きます。</summary>
+		Vertical
 	}
 }

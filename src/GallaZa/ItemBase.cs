@@ -182,6 +182,10 @@ namespace GallaZa
             node = root.OwnerDocument.CreateNode( XmlNodeType.Element, "DataPropertyName", root.NamespaceURI );
             node.InnerText = DataPropertyName;
             root.AppendChild( node );
+
+            node = root.OwnerDocument.CreateNode( XmlNodeType.Element, "Visible", root.NamespaceURI );
+            node.InnerText = this.Visible.ToString();
+            root.AppendChild( node );
         }
 
         /// <summary>

@@ -410,7 +410,7 @@ namespace GallaZa
             {
                 for( int i = 0; i < Items.Count; i++ )
                 {
-                    if( h < Items[ i ].Size.Height + Items[ i ].Location.Y ) h = Items[ i ].Size.Height;
+                    if( h < Items[ i ].Size.Height + Items[ i ].Location.Y ) h = Items[ i ].Size.Height + Items[ i ].Location.Y;
                 }
             }
 
@@ -458,13 +458,14 @@ namespace GallaZa
                     pcb.Stroke();
                 }
 
-                // For example, with h 100, page height 842 and BottomMargin 20, records sit at
-                // offsets 0 to 600; after the seventh, y is 700 and 800 exceeds 822? no, so an
-                // eighth follows at 700, then 900 > 822 forces a new page.
+                // For example, with h 100, page height 842 and top and bottom margins 20, records
+                // sit at offsets 0 to 600; after the seventh, y is 700 and the next block would
+                // end at 20 + 800 = 820, inside 822, so an eighth follows at 700; after it,
+                // 20 + 900 > 822 forces a new page.
                 y += h;
 
                 // 余白を超える高さになったら、改ページする。
-                if( y + h > doc.PageSize.Height - doc.BottomMargin )
+                if( doc.TopMargin + y + h > doc.PageSize.Height - doc.BottomMargin )
                     NeedNewPage = true;
                 else
                     NeedNewPage = false;

@@ -74,7 +74,7 @@ namespace GallaZa
 							int? matchIndex;
 							if(IsMatch(value, font.FontFamily.Name, out matchIndex))
 							{
-								result = name;
+								result = value;
 								index = matchIndex;
 								break;
 							}

@@ -268,9 +268,8 @@ namespace Mi.BookCover
                 report.TemplatePath = templateData.TemplatePath;
                 ReportWriter.Write(templateData.TemplatePath, report);
                 this.Templates.Add(templateData);
-                // The new template is added at the end of the list, but the selection goes to the
-                // row after the source, which is the copy only when the source was last.
-                int index = this.lstReports.SelectedIndex + 1;
+                // The new template is added at the end of the list, so the last row is the copy.
+                int index = this.Templates.Count - 1;
                 CreateTemplateList();
                 this.lstReports.SelectedIndex = index;
             }
@@ -824,9 +823,9 @@ namespace Mi.BookCover
                     }
                     else
                     {
-                        // The cached image already contains the margin offset, but this draw is
-                        // also translated by the margin, so the margin is applied on top of it.
-                        g.DrawImage(this.BackImage, 0, 0);
+                        // The cached image already contains the margin offset, so the margin
+                        // translation is taken back for this draw.
+                        g.DrawImage(this.BackImage, -this.Report.Margin.Left * this.Zoom, -this.Report.Margin.Top * this.Zoom);
                     }
 
                     foreach (ItemBase item in this.Report.Items)
