@@ -52,6 +52,7 @@ public class DesignerTests : IDisposable
             opened.Close();
         }
         Environment.CurrentDirectory = previousFolder;
+        Directory.Delete(folder, true);
     }
 
     internal static T Field<T>(object owner, string name)
@@ -73,7 +74,7 @@ public class DesignerTests : IDisposable
     public void TheWindowListsTheTemplatesAndShowsTheFirst()
     {
         Assert.Equal("テンプレートの編集", designer.Text);
-        Assert.Equal(1, Templates.Items.Count);
+        Assert.Single(Templates.Items);
         Assert.Equal("表紙", Report.Name);
         Assert.NotNull(Field<PictureBox>(designer, "pictureBox1").Image);
     }
@@ -117,7 +118,7 @@ public class DesignerTests : IDisposable
         Assert.IsType<TextItem>(Report.Items[1]);
 
         Menu("tsmiEditsUndo").PerformClick();
-        Assert.Equal(1, Report.Items.Count);
+        Assert.Single(Report.Items);
 
         Menu("tsmiEditsRedo").PerformClick();
         Assert.Equal(2, Report.Items.Count);

@@ -103,7 +103,7 @@ public class ReportTests
         Assert.Contains("IPAGothic", fonts);
         Assert.Contains("IPAMincho", fonts);
         Assert.Contains("Identity-V", fonts);
-        Assert.Equal(1, Regex.Matches(Run("pdfimages", "-list \"" + report.FileName + "\""), @"\s+image\s+20\s+10").Count);
+        Assert.Single(Regex.Matches(Run("pdfimages", "-list \"" + report.FileName + "\""), @"\s+image\s+20\s+10"));
     }
 
     [Fact]
