@@ -175,6 +175,7 @@ public class DesignerTests : IDisposable
         Assert.Equal(Color.Black.ToArgb(), ((Bitmap)page.Image).GetPixel(30, 30).ToArgb());
         Raise(page, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 500, 700, 0));
         Assert.Equal(Color.Black.ToArgb(), ((Bitmap)page.Image).GetPixel(30, 30).ToArgb());
+        Assert.Equal(Color.White.ToArgb(), ((Bitmap)page.Image).GetPixel(130, 130).ToArgb());
     }
 
     [Fact]

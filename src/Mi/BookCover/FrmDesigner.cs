@@ -824,8 +824,9 @@ namespace Mi.BookCover
                     else
                     {
                         // The cached image already contains the margin offset, so the margin
-                        // translation is taken back for this draw.
-                        g.DrawImage(this.BackImage, -this.Report.Margin.Left * this.Zoom, -this.Report.Margin.Top * this.Zoom);
+                        // translation is taken back for this draw; its pixels are given in points.
+                        g.DrawImage(this.BackImage, -this.Report.Margin.Left * this.Zoom, -this.Report.Margin.Top * this.Zoom,
+                            UnitUtil.ChangeUnit(this.BackImage.Width, Unit.Pixel, Unit.Point), UnitUtil.ChangeUnit(this.BackImage.Height, Unit.Pixel, Unit.Point));
                     }
 
                     foreach (ItemBase item in this.Report.Items)
