@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -67,6 +68,7 @@ public class DesignerTests : IDisposable
     }
 
     Report Report { get { return Field<Report>(designer, "Report"); } }
+    PropertyGrid Grid { get { return Field<PropertyGrid>(designer, "propertyGrid1"); } }
     ListBox Templates { get { return Field<ListBox>(designer, "lstReports"); } }
     ToolStripMenuItem Menu(string name) { return Field<ToolStripMenuItem>(designer, name); }
 
@@ -117,11 +119,36 @@ public class DesignerTests : IDisposable
         Assert.Equal(2, Report.Items.Count);
         Assert.IsType<TextItem>(Report.Items[1]);
 
+        Assert.Same(Report.Items[1], Grid.SelectedObject);
+
         Menu("tsmiEditsUndo").PerformClick();
         Assert.Single(Report.Items);
+        // The grid holds no item of the report that undo replaced.
+        Assert.Same(Report, Grid.SelectedObject);
 
         Menu("tsmiEditsRedo").PerformClick();
         Assert.Equal(2, Report.Items.Count);
+        Assert.Same(Report, Grid.SelectedObject);
+    }
+
+    [Fact]
+    public void UndoAfterAResetBringsBackTheValue()
+    {
+        Grid.SelectedObject = Report.Items[0];
+        GridItem row = Grid.SelectedGridItem;
+        while (row.Parent != null) row = row.Parent;
+        Grid.SelectedGridItem = Flatten(row).First(item => item.Label == "Location");
+
+        Menu("tsmiPropertiesReset").PerformClick();
+        Assert.Equal(PointF.Empty, Report.Items[0].Location);
+
+        Menu("tsmiEditsUndo").PerformClick();
+        Assert.Equal(new PointF(10, 10), Report.Items[0].Location);
+    }
+
+    static IEnumerable<GridItem> Flatten(GridItem item)
+    {
+        return new[] { item }.Concat(item.GridItems.Cast<GridItem>().SelectMany(Flatten));
     }
 
     [Fact]
@@ -176,6 +203,19 @@ public class DesignerTests : IDisposable
         Raise(page, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 500, 700, 0));
         Assert.Equal(Color.Black.ToArgb(), ((Bitmap)page.Image).GetPixel(30, 30).ToArgb());
         Assert.Equal(Color.White.ToArgb(), ((Bitmap)page.Image).GetPixel(130, 130).ToArgb());
+    }
+
+    [Fact]
+    public void APdfEmbeddedInTheTemplateIsTheBackgroundAndTheGridShowsIt()
+    {
+        var background = new Report { FileName = Path.Combine(folder, "背景.pdf"), DataSource = new[] { 1 }.ToList() };
+        background.Items.Add(new TextItem { BackColor = Color.Black });
+        background.Create();
+        byte[] pdf = File.ReadAllBytes(background.FileName);
+        ReportWriter.Write(Path.Combine("Templates", "表紙.xml"), new Report { BackgroundPdf = pdf });
+
+        Assert.Equal(Color.Black.ToArgb(), ((Bitmap)Field<PictureBox>(designer, "pictureBox1").Image).GetPixel(30, 30).ToArgb());
+        Assert.Equal(pdf, TypeDescriptor.GetProperties(Grid.SelectedObject)["BackgroundPdfData"].GetValue(Grid.SelectedObject));
     }
 
     [Fact]
@@ -235,13 +275,35 @@ public class DialogTests
     [Fact]
     public void TheMultiButtonDialogAnswersTheClickedButtonsIndex()
     {
-        var dialog = new FrmMultiButtonDialog(null, "作成しますか？", "確認", new[] { "はい", "いいえ", "後で" }, MessageBoxIcon.Question, 0);
+        var dialog = new FrmMultiButtonDialog(null, "作成しますか？", "確認", new[] { "はい", "いいえ" }, MessageBoxIcon.Question, 0);
+        // A second call with more buttons reuses the first ones.
+        dialog.SetDialog(null, "作成しますか？", "確認", new[] { "はい", "いいえ", "後で", "中止" }, MessageBoxIcon.Question, 1);
         dialog.Show();
+        var buttons = Field<IList<Button>>(dialog, "ButtonList");
+        Assert.Same(buttons[1], dialog.ActiveControl);
+        Assert.Equal(new[] { "はい", "いいえ", "後で", "中止" }, buttons.Select(button => button.Text));
 
-        Field<IList<Button>>(dialog, "ButtonList")[2].PerformClick();
+        buttons[3].PerformClick();
 
-        Assert.Equal(2, dialog.Result);
+        Assert.Equal(3, dialog.Result);
         Assert.Equal(DialogResult.OK, dialog.DialogResult);
+    }
+
+    /// <summary>The grid's drop-down service: it picks the second entry of the list it is given.</summary>
+    class PickSecond : IServiceProvider, System.Windows.Forms.Design.IWindowsFormsEditorService
+    {
+        public object GetService(Type serviceType) { return this; }
+        public void DropDownControl(Control control) { ((ListBox)control).SelectedIndex = 1; }
+        public void CloseDropDown() { }
+        public DialogResult ShowDialog(Form dialog) { return DialogResult.Cancel; }
+    }
+
+    [Fact]
+    public void TheFieldNameDropDownOpensForAnUnsetProperty()
+    {
+        var editor = (System.Drawing.Design.UITypeEditor)Activator.CreateInstance(Type.GetType("UITypeEditorDropDown.UITypeEditorDropDown, UITypeEditorDropDown"), true);
+
+        Assert.Equal("WriteName", editor.EditValue(null, new PickSecond(), null));
     }
 
     static string Row(string isbn, string title, string writer, string publisher)
@@ -253,7 +315,8 @@ public class DialogTests
     public void ImportAddsNewBooksOnceAndDropsTheBunkoBrackets()
     {
         string csv = Path.GetTempFileName();
-        File.WriteAllLines(csv, new[] { Row("9784101010014", "吾輩は猫である (新潮文庫)", "夏目漱石", "新潮社"), Row("9784003101018", "羅生門", "芥川龍之介", "岩波書店") }, Encoding.GetEncoding("shift-jis"));
+        File.WriteAllLines(csv, new[] { Row("9784101010014", "吾輩は猫である (新潮文庫)", "夏目漱石", "新潮社"), Row("9784003101018", "羅生門", "芥川龍之介", "岩波書店"),
+            Row("9784101010021", "それから, 門 (新潮文庫)", "夏目漱石", "新潮社"), Row("9784101010038", "猫", "夏目漱石", "新潮社").Replace("\"猫\"", "猫") }, Encoding.GetEncoding("shift-jis"));
         var list = new ApplicationSettingList();
         list.Add(new BookData { ISBNCode = "9784003101018", BookName = "羅生門" });
         var import = new FrmImport(list);
@@ -262,9 +325,13 @@ public class DialogTests
 
         Field<Button>(import, "btnImport").PerformClick();
 
-        Assert.Equal(2, import.BookList.Count);
+        Assert.Equal(4, import.BookList.Count);
         var added = (BookData)import.BookList[1];
         Assert.Equal(new[] { "9784101010014", "吾輩は猫である", "夏目漱石", "新潮社", "文庫カバー" }, new[] { added.ISBNCode, added.BookName, added.WriteName, added.DeveloperName, added.StyleTemplate });
+        // A quoted comma stays in its field, and an unquoted field may be one character long.
+        var comma = (BookData)import.BookList[2];
+        Assert.Equal(new[] { "それから, 門", "夏目漱石", "新潮社" }, new[] { comma.BookName, comma.WriteName, comma.DeveloperName });
+        Assert.Equal("猫", ((BookData)import.BookList[3]).BookName);
     }
 
     [Fact]
@@ -275,6 +342,12 @@ public class DialogTests
         list.Add(new BookData { BookName = "こころ", IsPrint = true, LastPrintDate = new DateTime(2026, 12, 1) });
         list.Add(new BookData { BookName = "坊っちゃん" });
         list.Save(file);
+        // A comment written by hand inside a setting is no key, and the list still saves.
+        File.WriteAllText(file, File.ReadAllText(file).Replace("<BookName>こころ", "<!-- 既読 --><BookName>こころ"));
+        var commented = new ApplicationSettingList();
+        commented.TagAdd(typeof(BookData));
+        commented.Read(file);
+        commented.Save(file);
 
         var read = new ApplicationSettingList();
         read.TagAdd(typeof(BookData));

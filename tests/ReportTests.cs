@@ -50,7 +50,7 @@ public class ReportTests
     [Fact]
     public void WriteThenReadKeepsTheTemplate()
     {
-        var report = new Report { Name = "表紙", PageSize = PageSize.Original, OriginalPageSize = new SizeF(300, 400), Margin = new MarginF(1, 2, 3, 4) };
+        var report = new Report { Name = "表紙", PageSize = PageSize.Original, OriginalPageSize = new SizeF(300, 400), Margin = new MarginF(1, 2, 3, 4), BackColor = Color.FromArgb(1, 2, 3), ForeColor = Color.FromArgb(4, 5, 6) };
         report.Items.Add(new TextItem
         {
             Name = "title", Location = new PointF(5.5f, 6), Size = new SizeF(70, 80), DataPropertyName = "BookName", Visible = false,
@@ -67,6 +67,7 @@ public class ReportTests
         Assert.Equal("表紙", read.Name);
         Assert.Equal(new SizeF(300, 400), read.OriginalPageSize);
         Assert.Equal("1, 2, 3, 4", read.Margin.ToString());
+        Assert.Equal(new[] { Color.FromArgb(1, 2, 3).ToArgb(), Color.FromArgb(4, 5, 6).ToArgb() }, new[] { read.BackColor.ToArgb(), read.ForeColor.ToArgb() });
         var text = Assert.IsType<TextItem>(read.Items[0]);
         Assert.Equal(new object[] { "title", new PointF(5.5f, 6), new SizeF(70, 80), "BookName", false, "縦書き", "IPAGothic", 14f, ContentAlignment.BottomRight, WritingDirection.Vertical, Color.FromArgb(10, 20, 30).ToArgb(), Color.FromArgb(200, 210, 220).ToArgb() },
             new object[] { text.Name, text.Location, text.Size, text.DataPropertyName, text.Visible, text.Text, text.Font.FontName, text.FontSize, text.TextAlign, text.Direction, text.ForeColor.ToArgb(), text.BackColor.ToArgb() });
@@ -107,12 +108,44 @@ public class ReportTests
     }
 
     [Fact]
-    public void ABindingMissingFromTheDataThrows()
+    public void ABindingMissingFromTheDataOrNoRecordsThrow()
     {
         var report = new Report { FileName = TempFile(".pdf"), DataSource = Table("羅生門") };
         report.Items.Add(Text("Publisher", 0, "IPAGothic"));
 
         Assert.Throws<ArgumentException>(() => report.Create());
+
+        // No records give no pages, and the file cannot be closed as a PDF.
+        var empty = new Report { FileName = TempFile(".pdf"), DataSource = Table() };
+        Assert.ThrowsAny<Exception>(() => empty.Create());
+    }
+
+    [Fact]
+    public void AnArrayIsADataSourceToo()
+    {
+        var report = new Report { FileName = TempFile(".pdf"), DataSource = new[] { new { BookName = "坊っちゃん" } } };
+        report.Items.Add(Text("BookName", 0, "IPAGothic"));
+
+        report.Create();
+
+        Assert.Contains("坊っちゃん", PageText(report.FileName, 1));
+    }
+
+    [Fact]
+    public void EachFlashOfAPulralReportStartsOnANewPage()
+    {
+        var report = new Report { FileName = TempFile(".pdf"), ReportType = ReportType.Pulral };
+        report.Items.Add(Text("BookName", 0, "IPAGothic"));
+
+        report.BeginCreate();
+        report.DataSource = Table("こころ");
+        report.Flash();
+        report.DataSource = Table("門");
+        report.Flash();
+        report.EndCreate();
+
+        Assert.Matches(@"Pages:\s+2\n", Run("pdfinfo", report.FileName));
+        Assert.Contains("門", PageText(report.FileName, 2));
     }
 
     [Fact]

@@ -127,8 +127,10 @@ namespace GallaZa
         /// <returns>取得した大きさ</returns>
         public static SizeF GetSize(PageSize value, SizeF rectangle)
         {
-            // Sizes are in PDF points (1/72 inch). For example, A4 gives 595 x 842.
+            // Sizes are in PDF points (1/72 inch). For example, A4 gives 595 x 842. None has no
+            // page and gives an empty size.
             iTextSharp.text.Rectangle r = GetPageSize(value, rectangle);
+            if (r == null) return SizeF.Empty;
             return new SizeF(r.Width, r.Height);
         }
         /// <summary>

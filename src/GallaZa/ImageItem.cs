@@ -190,9 +190,12 @@ namespace GallaZa
                     imageUrl = Path.Combine(Path.GetDirectoryName(Report.TemplatePath), imageUrl);
 
                     var ic = new ImageConverter();
-                    byte[] imageData = (Byte[])ic.ConvertTo(System.Drawing.Image.FromFile(imageUrl), typeof(Byte[]));
+                    using (System.Drawing.Image file = System.Drawing.Image.FromFile(imageUrl))
+                    {
+                        byte[] imageData = (Byte[])ic.ConvertTo(file, typeof(Byte[]));
 
-                    DrawImage(cb, imageData);
+                        DrawImage(cb, imageData);
+                    }
                 }
             }
         }
@@ -298,9 +301,8 @@ namespace GallaZa
                 imageItem.AppendChild(node);
             }
 
-            // True only when ImageData is non-empty, and it decodes the whole image just for this
-            // test.
-            if (Image != null)
+            // True only when ImageData is non-empty, the same test the Image property makes.
+            if (ImageData != null && ImageData.Length > 0)
             {
                 node = imageItem.OwnerDocument.CreateNode(XmlNodeType.Element, "Image", imageItem.NamespaceURI);
                 node.InnerText = System.Convert.ToBase64String(ImageData);

@@ -94,26 +94,14 @@ namespace GallaZa
             set { _BackgroundImage = value; }
         }
 
-        [Category( "表示" ), DefaultValue( null )]
-        public System.Drawing.Image BackgroundPdfData
+        /// <summary>
+        /// 埋め込む背景PDFのバイト列です。グリッドではPDFファイルを選んで設定し、バイトごとには展開しません。
+        /// </summary>
+        [Category( "表示" ), DefaultValue( null ), Editor( typeof( PdfFileEditor ), typeof( UITypeEditor ) ), TypeConverter( typeof( TypeConverter ) )]
+        public byte[] BackgroundPdfData
         {
-            get
-            {
-                if( BackgroundPdf == null || BackgroundPdf.Length == 0 )
-                    return null;
-                var ic = new ImageConverter();
-                return ic.ConvertFrom( BackgroundPdf ) as System.Drawing.Image;
-            }
-            set
-            {
-                if( value == null )
-                {
-                    BackgroundPdf = null;
-                    return;
-                }
-                var ic = new ImageConverter();
-                BackgroundPdf = ic.ConvertTo( value, typeof( byte[] ) ) as byte[];
-            }
+            get { return BackgroundPdf; }
+            set { BackgroundPdf = value; }
         }
 
         [Category( "表示" ), DefaultValue( null )]
@@ -203,7 +191,7 @@ namespace GallaZa
         /// <summary>
         /// ページのフォーマットの大きさを設定します。
         /// </summary>
-        [Category("配置"), DefaultValue( typeof( SizeF ), "0, 0, 0, 0" )]
+        [Category("配置"), DefaultValue( typeof( SizeF ), "0, 0" )]
         public SizeF OriginalPageSize
         {
             get { return _OriginalPageSize; }
@@ -251,6 +239,7 @@ namespace GallaZa
 
             doc.Open();
 
+            bool rendered = false;
             try
             {
                 switch( this.ReportType )
@@ -262,11 +251,13 @@ namespace GallaZa
                         CreatePulralReport( this.doc, this.pw );
                         break;
                 }
+                rendered = true;
             }
             finally
             {
-                // Errors from Close are swallowed so they do not replace an exception raised while
-                // rendering.
+                // Errors from Close are swallowed only when rendering has thrown, so they do not
+                // replace that exception; after a good rendering they reach the caller, as when
+                // there are no records and so no pages.
                 try
                 {
                     this.doc.Close();
@@ -275,6 +266,7 @@ namespace GallaZa
                 }
                 catch
                 {
+                    if( rendered ) throw;
                 }
             }
         }
@@ -470,6 +462,10 @@ namespace GallaZa
                 else
                     NeedNewPage = false;
             }
+
+            // Ends the last page, as CreateSingleReport does, so a following Flash starts on a new
+            // page instead of drawing over this one.
+            doc.NewPage();
         }
 
         /// <summary>
@@ -600,7 +596,9 @@ namespace GallaZa
             }
             else if( this.DataSource != null )
             {
-                var item = this.DataSource.GetType().InvokeMember( "Item", BindingFlags.GetProperty, null, this.DataSource, new object[] { index } );
+                // An array has no Item property; its elements are read by index.
+                var item = this.DataSource is Array ? ( (Array)this.DataSource ).GetValue( index )
+                    : this.DataSource.GetType().InvokeMember( "Item", BindingFlags.GetProperty, null, this.DataSource, new object[] { index } );
 
                 var pi = item.GetType().GetProperty( propertyName );
                 if( pi != null )
@@ -666,7 +664,7 @@ namespace GallaZa
                         break;
                     case "ForeColor":
                         if( string.IsNullOrEmpty( node.InnerText ) || string.IsNullOrEmpty( node.InnerText.Trim() ) )
-                            this.ForeColor = Color.Transparent;
+                            this.ForeColor = Color.Black;
                         else
                             this.ForeColor = ReadUtil.Color( node );
                         break;
@@ -685,7 +683,7 @@ namespace GallaZa
         {
             XmlNode node = null;
             // ShouldSerializeValue is false when a value equals its DefaultValue, so default Name,
-            // FileName, PageSize, Margin and ReportType values are left out of the XML, and
+            // FileName, PageSize, Margin, colour and ReportType values are left out of the XML, and
             // ReadXml then keeps the defaults.
             var descriptors = TypeDescriptor.GetProperties( this );
             PropertyDescriptor descriptor = null;
@@ -756,6 +754,22 @@ namespace GallaZa
             {
                 node = root.OwnerDocument.CreateNode( XmlNodeType.Element, "BackgroundImageUrl", root.NamespaceURI );
                 node.InnerText = this.BackgroundImageUrl;
+                root.AppendChild( node );
+            }
+
+            descriptor = descriptors.Find( "BackColor", false );
+            if( descriptor != null && descriptor.ShouldSerializeValue( this ) )
+            {
+                node = root.OwnerDocument.CreateNode( XmlNodeType.Element, "BackColor", root.NamespaceURI );
+                node.InnerText = string.Format( "{0},{1},{2}", this.BackColor.R, this.BackColor.G, this.BackColor.B );
+                root.AppendChild( node );
+            }
+
+            descriptor = descriptors.Find( "ForeColor", false );
+            if( descriptor != null && descriptor.ShouldSerializeValue( this ) )
+            {
+                node = root.OwnerDocument.CreateNode( XmlNodeType.Element, "ForeColor", root.NamespaceURI );
+                node.InnerText = string.Format( "{0},{1},{2}", this.ForeColor.R, this.ForeColor.G, this.ForeColor.B );
                 root.AppendChild( node );
             }
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Text;
 using System.Drawing;
 using System.Drawing.Text;
@@ -60,28 +61,31 @@ namespace GallaZa
 			string registryName = @"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Fonts";
 			try
 			{
-				RegistryKey regkey = Registry.LocalMachine.OpenSubKey(registryName);
-				foreach(string name in regkey.GetValueNames())
+				using(RegistryKey regkey = Registry.LocalMachine.OpenSubKey(registryName))
 				{
-					string value = regkey.GetValue(name) as string;
-					if(value != null)
+					foreach(string name in regkey.GetValueNames())
 					{
-						// The cheap substring test runs first, so IsMatch only loads the font file
-						// for likely candidates.
-						if(name.IndexOf(fontNameEN) > -1 || name.IndexOf(fontNameJA) > -1 ||
-							value.IndexOf(fontNameEN) > -1 || value.IndexOf(fontNameJA) > -1)
+						string value = regkey.GetValue(name) as string;
+						if(value != null)
 						{
-							int? matchIndex;
-							if(IsMatch(value, font.FontFamily.Name, out matchIndex))
+							// The cheap substring test runs first, so IsMatch only loads the font file
+							// for likely candidates.
+							if(name.IndexOf(fontNameEN) > -1 || name.IndexOf(fontNameJA) > -1 ||
+								value.IndexOf(fontNameEN) > -1 || value.IndexOf(fontNameJA) > -1)
 							{
-								result = value;
-								index = matchIndex;
-								break;
+								int? matchIndex;
+								// The value is usually a bare file name in the fonts folder; an
+								// absolute path stays as it is.
+								if(IsMatch(Path.Combine(GetFontsFolderPath(), value), font.FontFamily.Name, out matchIndex))
+								{
+									result = value;
+									index = matchIndex;
+									break;
+								}
 							}
 						}
 					}
 				}
-				regkey.Close();
 			}
 			catch(NullReferenceException)
 			{
@@ -94,29 +98,31 @@ namespace GallaZa
 		/// <param name="index">コレクションのインデックスを格納する変数</param>
 		private static bool IsMatch(string filename, string fontName, out int? index)
 		{
-			PrivateFontCollection pfc = new PrivateFontCollection();
-			pfc.AddFontFile(filename);
-			index = null;
-			int i = 0;
-			bool result = false;
-			foreach(FontFamily ff in pfc.Families)
+			using(PrivateFontCollection pfc = new PrivateFontCollection())
 			{
-				if (ff.Name == fontName)
+				pfc.AddFontFile(filename);
+				index = null;
+				int i = 0;
+				bool result = false;
+				foreach(FontFamily ff in pfc.Families)
 				{
-					result = true;
-					if(pfc.Families.Length > 1)
+					if (ff.Name == fontName)
 					{
-						index = i;
+						result = true;
+						if(pfc.Families.Length > 1)
+						{
+							index = i;
+						}
+						else
+						{
+							index = null;
+						}
+						break;
 					}
-					else
-					{
-						index = null;
-					}
-					break;
+					i++;
 				}
-				i++;
+				return result;
 			}
-			return result;
 		}
 	}
 }

@@ -92,8 +92,8 @@ namespace Mi
             }
 
             // The designer's button1 is reused as entry 0, and only the entries after it are
-            // created below.
-            ButtonList.Add(button1);
+            // created below; a later call reuses the buttons already in the list.
+            if (ButtonList.Count == 0) ButtonList.Add(button1);
             // Buttons go 20px below whichever is lower, the label or the icon. With the designer
             // layout the label gives 15+12+20=47 and the icon 15+32+20=67, so the top is 67.
             int lblBottom = lblMessage.Top + lblMessage.Height + 20;
@@ -121,8 +121,9 @@ namespace Mi
                 newLeft += ButtonList[i].Width + 3;
             }
             // defaultButton is a zero-based index into buttons and must be below buttons.Length.
-            // With an empty array, only 0 is valid.
-            ButtonList[defaultButton].Focus();
+            // With an empty array, only 0 is valid. The form is not shown yet, so the button is
+            // made the active control, which takes the focus when the form opens.
+            this.ActiveControl = ButtonList[defaultButton];
         }
 
         void buttons_Click(object sender, EventArgs e)

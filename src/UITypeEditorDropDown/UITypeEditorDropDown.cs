@@ -23,43 +23,45 @@ namespace UITypeEditorDropDown
 
             if (svc != null)
             {
-                ListBox lst = new ListBox();
-                lst.Items.Add("BookName");
-                lst.Items.Add("WriteName");
-                lst.Items.Add("DeveloperName");
-                lst.Items.Add("ISBNCode");
-                lst.Items.Add("FreeText1");
-                lst.Items.Add("FreeText2");
-                lst.Items.Add("FreeText3");
-                lst.Items.Add("FreeText4");
-                lst.Items.Add("FreeText5");
-
-                // The current value is preselected only when it matches a listed name; otherwise
-                // the list opens with nothing selected.
-                if (lst.Items.Contains(value.ToString()))
+                using (ListBox lst = new ListBox())
                 {
-                    lst.SelectedItem = value.ToString();
+                    lst.Items.Add("BookName");
+                    lst.Items.Add("WriteName");
+                    lst.Items.Add("DeveloperName");
+                    lst.Items.Add("ISBNCode");
+                    lst.Items.Add("FreeText1");
+                    lst.Items.Add("FreeText2");
+                    lst.Items.Add("FreeText3");
+                    lst.Items.Add("FreeText4");
+                    lst.Items.Add("FreeText5");
+
+                    // The current value is preselected only when it matches a listed name; otherwise,
+                    // and when there is no value, the list opens with nothing selected.
+                    if (value != null && lst.Items.Contains(value.ToString()))
+                    {
+                        lst.SelectedItem = value.ToString();
+                    }
+
+                    EventHandler ap = delegate(object sender, EventArgs e)
+                    {
+                        svc.CloseDropDown();
+                    };
+
+                    // A click on an item closes the drop-down, so one click both selects and commits.
+                    lst.Click += ap;
+
+                    svc.DropDownControl(lst);
+
+                    // DropDownControl blocks until the drop-down closes, so the handler can be
+                    // detached here.
+                    lst.Click -= ap;
+
+                    // Closing without choosing anything keeps the previous value.
+                    if (lst.SelectedItem == null)
+                        return value;
+                    else
+                        return lst.SelectedItem;
                 }
-
-                EventHandler ap = delegate(object sender, EventArgs e)
-                {
-                    svc.CloseDropDown();
-                };
-
-                // A click on an item closes the drop-down, so one click both selects and commits.
-                lst.Click += ap;
-
-                svc.DropDownControl(lst);
-
-                // DropDownControl blocks until the drop-down closes, so the handler can be
-                // detached here.
-                lst.Click -= ap;
-
-                // Closing without choosing anything keeps the previous value.
-                if (lst.SelectedItem == null)
-                    return value;
-                else
-                    return lst.SelectedItem;
             }
             // Without the editor service no list can be shown, so the value is returned unchanged.
             return value;

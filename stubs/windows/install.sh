@@ -15,7 +15,8 @@ mkdir -p "$key"
   fc-list --format='%{family[0]}\t%{style[0]}\t%{file}\n' | grep -E '\.(ttf|otf|ttc)$' |
     awk -F'\t' '{print $1 "\t" ($2 ~ /^(Regular|Book|Roman)$/ ? 0 : 1) "\t" $3}' | sort -t$'\t' -k1,1 -k2,2n |
     awk -F'\t' '!seen[$1]++ {print $1 "\t" $3}' |
-    sed -e 's/&/\&amp;/g; s/</\&lt;/g; s/>/\&gt;/g; s/"/\&quot;/g' \
+    # As on Windows, the value names the file relative to the fonts folder (SHGetFolderPath's answer).
+    sed -e 's|\t/usr/share/fonts/|\t|' -e 's/&/\&amp;/g; s/</\&lt;/g; s/>/\&gt;/g; s/"/\&quot;/g' \
         -e 's|^\(.*\)\t\(.*\)$|<value name="\1 (TrueType)" type="string">\2</value>|'
   echo "</values>"
 } > "$key/values.xml"

@@ -41,33 +41,35 @@ namespace GallaZa.Editors
 			IWindowsFormsEditorService edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
             if (edSvc != null)
             {
-                ListBox lbox = new ListBox();
-                if (UITypeEditorDropDown.Items != null)
+                using (ListBox lbox = new ListBox())
                 {
-                    lbox.Items.AddRange(UITypeEditorDropDown.Items.ToArray());
-                }
-                // The current value is preselected only if its text appears in the list.
-                if (value != null && lbox.Items.Contains(value.ToString()))
-                {
-                    lbox.SelectedItem = value.ToString();
-                }
-                // A click closes the drop-down, which is what makes DropDownControl return.
-                EventHandler clickHandler = new EventHandler(
-                    delegate(object sender, EventArgs e)
+                    if (UITypeEditorDropDown.Items != null)
                     {
-                        edSvc.CloseDropDown();
-                    });
-                lbox.Click += clickHandler;
-                edSvc.DropDownControl(lbox);
-                // The handler is detached after the blocking call returns.
-                lbox.Click -= clickHandler;
-                // The result is the selected string, not the original value's type. With no
-                // selection, the original value is kept.
-                if (lbox.SelectedItem != null)
-                {
-                    return lbox.SelectedItem;
+                        lbox.Items.AddRange(UITypeEditorDropDown.Items.ToArray());
+                    }
+                    // The current value is preselected only if its text appears in the list.
+                    if (value != null && lbox.Items.Contains(value.ToString()))
+                    {
+                        lbox.SelectedItem = value.ToString();
+                    }
+                    // A click closes the drop-down, which is what makes DropDownControl return.
+                    EventHandler clickHandler = new EventHandler(
+                        delegate(object sender, EventArgs e)
+                        {
+                            edSvc.CloseDropDown();
+                        });
+                    lbox.Click += clickHandler;
+                    edSvc.DropDownControl(lbox);
+                    // The handler is detached after the blocking call returns.
+                    lbox.Click -= clickHandler;
+                    // The result is the selected string, not the original value's type. With no
+                    // selection, the original value is kept.
+                    if (lbox.SelectedItem != null)
+                    {
+                        return lbox.SelectedItem;
+                    }
+                    return value;
                 }
-                return value;
             }
 			return value;
 		}

@@ -219,9 +219,10 @@ namespace Mi.ApplicatinSettings
         }
 
         /// <summary>
-        /// Starts at 0 and is changed only by MoveNext.
+        /// Starts before the first element, at -1, so the first MoveNext gives element 0; Reset
+        /// puts it back there.
         /// </summary>
-        private int _current;
+        private int _current = -1;
         /// <summary>
         /// 次の要素が存在するならtrue、無いならfalseを返す
         /// </summary>
@@ -260,8 +261,9 @@ namespace Mi.ApplicatinSettings
         /// </summary>
         public void Reset()
         {
-            // This also serves as IEnumerator.Reset. It clears each setting's values and leaves
-            // _current as it is.
+            // This also serves as IEnumerator.Reset. It clears each setting's values and rewinds
+            // _current.
+            _current = -1;
             for (int i = 0; i < settings.Count; i++)
             {
                 settings[i].Reset();

@@ -235,10 +235,12 @@ namespace Mi.ApplicatinSettings
             if (dataNode != null)
             {
                 // Values come back as strings from InnerText, whatever type was saved. Keys absent
-                // from the file keep their current value, since Read does not call Reset.
+                // from the file keep their current value, since Read does not call Reset. Only
+                // elements are keys; comments and other nodes are skipped.
                 foreach (XmlNode node in dataNode.ChildNodes)
                 {
-                    SetValue(node.Name, node.InnerText);
+                    if (node.NodeType == XmlNodeType.Element)
+                        SetValue(node.Name, node.InnerText);
                 }
             }
         }

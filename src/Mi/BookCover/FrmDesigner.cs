@@ -518,9 +518,11 @@ namespace Mi.BookCover
             // the two stay in step.
             Report rep = this.HistoryUndo.Pop();
             this.HistoryRedo.Push((Report)this.Report.Clone());
-            // The report is replaced by a different object, so the grid and the combo still point
-            // at objects of the replaced report until they are selected again.
+            // The report is replaced by a different object, so the combo is rebuilt and the grid
+            // shows the new report; nothing keeps an item of the replaced one.
             this.Report = rep;
+            CreateItemListCombo();
+            this.propertyGrid1.SelectedObject = this.Report;
             this.ShowTemplate(null, true);
             this.tsmiEditsUndo.Enabled = this.HistoryUndo.Count > 0;
             this.tsmiEditsRedo.Enabled = this.HistoryRedo.Count > 0;
@@ -531,6 +533,8 @@ namespace Mi.BookCover
             Report rep = this.HistoryRedo.Pop();
             this.HistoryUndo.Push((Report)this.Report.Clone());
             this.Report = rep;
+            CreateItemListCombo();
+            this.propertyGrid1.SelectedObject = this.Report;
             this.ShowTemplate(null, true);
             this.tsmiEditsUndo.Enabled = this.HistoryUndo.Count > 0;
             this.tsmiEditsRedo.Enabled = this.HistoryRedo.Count > 0;
@@ -600,16 +604,20 @@ namespace Mi.BookCover
         {
             if (this.Report == null) return;
 
-            FrmSettingGuid frmSettingGuid = new FrmSettingGuid();
-            frmSettingGuid.Report = this.Report;
-
-            if (frmSettingGuid.ShowDialog() != DialogResult.OK)
+            // The dialog changes the report itself, so the state before it is kept for the history.
+            Report before = (Report)this.Report.Clone();
+            using (FrmSettingGuid frmSettingGuid = new FrmSettingGuid())
             {
-                return;
+                frmSettingGuid.Report = this.Report;
+
+                if (frmSettingGuid.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
             }
 
             this.propertyGrid1.Refresh();
-            this.ChangedReport(this.Report);
+            this.ChangedReport(before);
             this.ShowTemplate(selectedItem, false);
         }
 
@@ -639,8 +647,13 @@ namespace Mi.BookCover
                 this.Report.EndCreate();
             }
             // Process.Start on a document returns null when an already running viewer handles the
-            // file; the WaitForExit call here depends on a new process being returned.
-            System.Diagnostics.Process.Start(filename).WaitForExit();
+            // file; that viewer still needs the file, so it is deleted only after a new viewer
+            // process has exited.
+            using (System.Diagnostics.Process viewer = System.Diagnostics.Process.Start(filename))
+            {
+                if (viewer == null) return;
+                viewer.WaitForExit();
+            }
             File.Delete(filename);
         }
 
@@ -678,13 +691,12 @@ namespace Mi.BookCover
 
         private void tsmiPropertiesReset_Click(object sender, EventArgs e)
         {
+            object oldValue = this.propertyGrid1.SelectedGridItem.Value;
             this.propertyGrid1.ResetSelectedProperty();
-            ChangedReport(this.Report);
 
-            // Reset does not raise PropertyValueChanged, so the handler is called by hand. The
-            // "old" value passed is the value after the reset, so the history copy built there
-            // equals the reset state; the real pre-reset state is the one pushed just above.
-            PropertyValueChangedEventArgs args = new PropertyValueChangedEventArgs(this.propertyGrid1.SelectedGridItem, this.propertyGrid1.SelectedGridItem.Value);
+            // Reset does not raise PropertyValueChanged, so the handler is called by hand with the
+            // value from before the reset; the history copy it builds is the pre-reset state.
+            PropertyValueChangedEventArgs args = new PropertyValueChangedEventArgs(this.propertyGrid1.SelectedGridItem, oldValue);
             propertyGrid1_PropertyValueChanged(sender, args);
         }
 
@@ -863,8 +875,8 @@ namespace Mi.BookCover
                             }
                             else if (!string.IsNullOrEmpty(image2.ImageUrl))
                             {
-                                // An image loaded from a URL is not disposed here, so the file
-                                // stays locked while the image object lives.
+                                // Image.FromFile locks the file until the image is disposed after
+                                // drawing.
                                 itemImage = Image.FromFile(Report.GetItemPath(image2.ImageUrl));
                             }
 
@@ -893,6 +905,7 @@ namespace Mi.BookCover
                         {
                             brush = new SolidBrush(((TextItem)item).BackColor);
                             g.FillRectangle(brush, rect);
+                            brush.Dispose();
                         }
 
                         if (item is ImageItem)
@@ -900,6 +913,8 @@ namespace Mi.BookCover
                             if (itemImage != null)
                             {
                                 g.DrawImage(itemImage, rect);
+                                // Both the Image property and FromFile give a new image each time.
+                                itemImage.Dispose();
                             }
                         }
                         else if (item is TextItem)
@@ -984,6 +999,10 @@ namespace Mi.BookCover
                             drawBrush = new SolidBrush(text.ForeColor);
 
                             g.DrawString(@string, font, drawBrush, rect, format);
+                            // The font, format and brush were made for this item alone.
+                            font.Dispose();
+                            format.Dispose();
+                            drawBrush.Dispose();
                         }
 
                         // The selected item gets a magenta dashed frame; all other items get

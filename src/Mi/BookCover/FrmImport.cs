@@ -40,9 +40,9 @@ namespace Mi.BookCover
                 {
                     list = new ApplicationSettingList();
                 }
-                // Split on every comma, so the column indexes in the settings count raw
-                // comma-separated pieces.
-                string[] fields = content.Split(',');
+                // Split on the commas outside double quotes (those followed by an even number of
+                // quotes), so a quoted field keeps its commas and the column indexes count fields.
+                string[] fields = Regex.Split(content, ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
                 // Rows with fewer fields than any configured column index, including blank lines,
                 // are skipped without notice.
                 if (setting.BookLogImportISBN < fields.Length && setting.BookLogImportTitle < fields.Length && setting.BookLogImportWriter < fields.Length && setting.BookLogImportDeveloper < fields.Length)
@@ -92,8 +92,9 @@ namespace Mi.BookCover
                     //"で開始していない場合はInputのString見たいに自分でEnterで入力した場合だと思う。
                     ret = value.Substring(0, 1);
                 }
-                ret += value.Substring(1, value.Length - 2);
-                if (value.Substring(value.Length - 1, 1) != "\"")
+                // A one-character field has no middle and its only character was handled above.
+                if (value.Length > 1) ret += value.Substring(1, value.Length - 2);
+                if (value.Length > 1 && value.Substring(value.Length - 1, 1) != "\"")
                 {
                     //"で終了していない場合はInputのString見たいに自分でEnterで入力した場合だと思う。
                     ret += value.Substring(value.Length - 1, 1);
