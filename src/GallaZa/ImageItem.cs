@@ -56,9 +56,8 @@ namespace GallaZa
                 }
 
                 // バイト配列をイメージオブジェクトに変換する
-                ImageConverter ic;
                 // A new Image is decoded on every get, so each caller receives its own object.
-                ic = new ImageConverter();
+                ImageConverter ic = new ImageConverter();
                 return (System.Drawing.Image)ic.ConvertFrom(ImageData);
 
             }
@@ -72,8 +71,7 @@ namespace GallaZa
                 }
 
                 // イメージオブジェクトをバイト配列に変換する
-                ImageConverter ic;
-                ic = new ImageConverter();
+                ImageConverter ic = new ImageConverter();
                 // The image is kept as encoded bytes, not as the Image object passed in.
                 ImageData = (Byte[])ic.ConvertTo(value, typeof(Byte[]));
             }
@@ -138,9 +136,7 @@ namespace GallaZa
         {
             // イメージオブジェクトをバイト配列に変換する
             ImageConverter ic = new ImageConverter();
-            byte[] imageData = (Byte[])ic.ConvertTo(image, typeof(Byte[]));
-
-            ImageData = imageData;
+            ImageData = (Byte[])ic.ConvertTo(image, typeof(Byte[]));
             Location = location;
         }
 
@@ -192,9 +188,7 @@ namespace GallaZa
                     var ic = new ImageConverter();
                     using (System.Drawing.Image file = System.Drawing.Image.FromFile(imageUrl))
                     {
-                        byte[] imageData = (Byte[])ic.ConvertTo(file, typeof(Byte[]));
-
-                        DrawImage(cb, imageData);
+                        DrawImage(cb, (Byte[])ic.ConvertTo(file, typeof(Byte[])));
                     }
                 }
             }
@@ -211,7 +205,7 @@ namespace GallaZa
             iTextSharp.text.Image image =
                 iTextSharp.text.Image.GetInstance(imageData);
             //プリンタは75%で印刷されるっぽい？
-            image.ScalePercent((float)75);
+            image.ScalePercent(75);
 
             // After ScalePercent(75), a 400-pixel-wide image has a ScaledWidth of 300. This runs
             // before GetImageRectangle so the new Size is in place when the rectangle is taken.

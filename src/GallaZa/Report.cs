@@ -634,7 +634,7 @@ namespace GallaZa
                         this.OriginalPageSize = new SizeF( ConvertUtil.ToFloat( originalPageSizeStrings[ 0 ] ), ConvertUtil.ToFloat( originalPageSizeStrings[ 1 ] ) );
                         break;
                     case "Margin":
-                        this.Margin = (MarginF)ReadUtil.Margin( node );
+                        this.Margin = ReadUtil.Margin( node );
                         break;
                     case "BackgroundPdf":
                         // A blank or whitespace-only element clears the data instead of decoding

@@ -20,8 +20,7 @@ namespace GallaZa
 			using (FileStream fs = new FileStream(filename, FileMode.Create, FileAccess.Write))
 			{
 				XmlDocument doc = new XmlDocument();
-				XmlNode xmlRoot = null;
-				xmlRoot = doc.CreateNode(XmlNodeType.Element, "ObvotorReport", doc.NamespaceURI);
+				XmlNode xmlRoot = doc.CreateNode(XmlNodeType.Element, "ObvotorReport", doc.NamespaceURI);
 				doc.AppendChild(xmlRoot);
 				report.WriteXml(xmlRoot);
 				foreach(ItemBase item in report.Items)

@@ -26,7 +26,6 @@ namespace GallaZa.Editors
 		/// <param name="value">オブジェクト</param>
 		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
 		{
-			object val = value;
 			// The dialog is created on first use and kept, so later edits with this instance reuse
 			// it.
 			if (this.fontDialog == null)
@@ -49,7 +48,7 @@ namespace GallaZa.Editors
 			}
 			else
 			{
-				return val;
+				return value;
 			}
 		}
 
