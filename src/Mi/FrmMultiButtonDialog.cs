@@ -130,8 +130,7 @@ namespace Mi
         {
             Button clickedButton = sender as Button;
             // Result is the zero-based index into the buttons array passed to SetDialog.
-            int i = ButtonList.IndexOf(clickedButton);
-            Result = i;
+            Result = ButtonList.IndexOf(clickedButton);
             // This is always OK, so callers tell the buttons apart by Result.
             this.DialogResult = DialogResult.OK;
             this.Close();

@@ -89,17 +89,13 @@ namespace Mi.ApplicatinSettings
         /// <returns>値</returns>
         private object GetValue(string propertyName)
         {
-            object ret = null;
-
             // A missing name is registered with its default value, so it is also written as an
             // element by the next SaveAdd.
             if (!values.ContainsKey(propertyName))
             {
                 AddKey(propertyName);
             }
-            ret = values[propertyName];
-
-            return ret;
+            return values[propertyName];
         }
 
         /// <summary>

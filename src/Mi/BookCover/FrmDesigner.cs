@@ -566,10 +566,7 @@ namespace Mi.BookCover
 
         private void tsmiEditsPaste_Click(object sender, EventArgs e)
         {
-            object obo = Clipboard.GetData(typeof(ItemBase).ToString());
-            if (obo == null) return;
-
-            ItemBase item = (ItemBase)obo;
+            ItemBase item = (ItemBase)Clipboard.GetData(typeof(ItemBase).ToString());
 
             if (item != null)
             {
@@ -825,7 +822,7 @@ namespace Mi.BookCover
                         // The cache is copied from bmp right after the background is drawn and
                         // before any items, so it holds only the background with the margin offset
                         // already applied.
-                        this.BackImage = new Bitmap((int)bmp.Width, (int)bmp.Height);
+                        this.BackImage = new Bitmap(bmp.Width, bmp.Height);
 
                         using (Graphics g2 = Graphics.FromImage(this.BackImage))
                         {
