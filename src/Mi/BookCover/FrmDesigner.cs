@@ -850,7 +850,7 @@ namespace Mi.BookCover
                         Pen pen;
                         // Hidden items are skipped only when they are one of the two named guide
                         // lines; every other item is drawn even when Visible is false.
-                        if (!(item.Visible || (item.Name != "上ガイド線" && item.Name != "下ガイド線")))
+                        if (!(item.Visible || (item.Name != SystemUtil.UpperGuidName && item.Name != SystemUtil.LowerGuidName)))
                             continue;
                         PointF pFrame = new PointF(item.Location.X * this.Zoom,
                             item.Location.Y * this.Zoom);
