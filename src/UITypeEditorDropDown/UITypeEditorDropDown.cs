@@ -42,19 +42,19 @@ namespace UITypeEditorDropDown
                         lst.SelectedItem = value.ToString();
                     }
 
-                    EventHandler ap = delegate(object sender, EventArgs e)
+                    EventHandler clickHandler = delegate(object sender, EventArgs e)
                     {
                         svc.CloseDropDown();
                     };
 
                     // A click on an item closes the drop-down, so one click both selects and commits.
-                    lst.Click += ap;
+                    lst.Click += clickHandler;
 
                     svc.DropDownControl(lst);
 
                     // DropDownControl blocks until the drop-down closes, so the handler can be
                     // detached here.
-                    lst.Click -= ap;
+                    lst.Click -= clickHandler;
 
                     // Closing without choosing anything keeps the previous value.
                     if (lst.SelectedItem == null)

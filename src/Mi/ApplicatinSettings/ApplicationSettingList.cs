@@ -315,8 +315,8 @@ namespace Mi.ApplicatinSettings
                         Type t = (Type)TagType[node.Name];
                         // Each registered type needs a public parameterless constructor, or
                         // CreateInstance throws.
-                        ApplicationSettingsBase g = (ApplicationSettingsBase)System.Activator.CreateInstance(t);
-                        Add(g);
+                        ApplicationSettingsBase setting = (ApplicationSettingsBase)System.Activator.CreateInstance(t);
+                        Add(setting);
                     }
                 }
             }

@@ -354,7 +354,7 @@ namespace Mi.BookCover
             this.tsmiFilesCancel.Name = "tsmiFilesCancel";
             this.tsmiFilesCancel.Size = new System.Drawing.Size(151, 22);
             this.tsmiFilesCancel.Text = "変更破棄(&D)";
-            this.tsmiFilesCancel.Click += new System.EventHandler(this.tsmiFilesClose_Click);
+            this.tsmiFilesCancel.Click += new System.EventHandler(this.tsmiFilesCancel_Click);
             // 
             // tsmiEdits
             // 

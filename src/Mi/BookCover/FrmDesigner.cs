@@ -492,7 +492,7 @@ namespace Mi.BookCover
             ShowTemplate(item, false);
         }
 
-        private void tsmiFilesClose_Click(object sender, EventArgs e)
+        private void tsmiFilesCancel_Click(object sender, EventArgs e)
         {
             if (this.IsChange && MessageBox.Show(this, "変更を破棄して前回保存した状態に戻します。よろしいですか？", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
             {
@@ -718,7 +718,7 @@ namespace Mi.BookCover
             this.selectedItem = selected;
             SizeF sizeF;
             Size size;
-            int miliX, miliY;
+            int pixelWidth, pixelHeight;
             Bitmap bmp;
 
             this.pictureBox1.SuspendLayout();
@@ -731,9 +731,9 @@ namespace Mi.BookCover
                 sizeF = PageSizeUtil.GetSize(this.Report.PageSize, this.Report.OriginalPageSize);
                 size = sizeF.ToSize();
 
-                miliX = ConvertUtil.ToInteger(UnitUtil.ChangeUnit(size.Width, Unit.Point, Unit.Pixel) * this.Zoom);
-                miliY = ConvertUtil.ToInteger(UnitUtil.ChangeUnit(size.Height, Unit.Point, Unit.Pixel) * this.Zoom);
-                bmp = new Bitmap(miliX, miliY);
+                pixelWidth = ConvertUtil.ToInteger(UnitUtil.ChangeUnit(size.Width, Unit.Point, Unit.Pixel) * this.Zoom);
+                pixelHeight = ConvertUtil.ToInteger(UnitUtil.ChangeUnit(size.Height, Unit.Point, Unit.Pixel) * this.Zoom);
+                bmp = new Bitmap(pixelWidth, pixelHeight);
                 using (Graphics g = Graphics.FromImage(bmp))
                 using (Pen drawDashPen = new Pen(Color.Silver, 1f))
                 using (Pen selectPen = new Pen(Color.Magenta, 1f))
@@ -842,7 +842,7 @@ namespace Mi.BookCover
                     {
                         Brush brush;
                         TextItem text;
-                        string @string;
+                        string displayText;
                         Font font;
                         StringFormat format;
                         Brush drawBrush;
@@ -864,28 +864,28 @@ namespace Mi.BookCover
 
                         if (item is ImageItem)
                         {
-                            ImageItem image2 = (ImageItem)item;
+                            ImageItem imageItem = (ImageItem)item;
 
-                            if (image2.Image != null)
+                            if (imageItem.Image != null)
                             {
-                                itemImage = image2.Image;
+                                itemImage = imageItem.Image;
                             }
-                            else if (!string.IsNullOrEmpty(image2.ImageUrl))
+                            else if (!string.IsNullOrEmpty(imageItem.ImageUrl))
                             {
                                 // Image.FromFile locks the file until the image is disposed after
                                 // drawing.
-                                itemImage = Image.FromFile(Report.GetItemPath(image2.ImageUrl));
+                                itemImage = Image.FromFile(Report.GetItemPath(imageItem.ImageUrl));
                             }
 
                             if (itemImage != null)
                             {
-                                switch (image2.SizeMode)
+                                switch (imageItem.SizeMode)
                                 {
                                     case ImageSizeMode.Image:
                                         // In Image size mode, drawing writes the pixel size of the
                                         // image, converted to points, back into the model item, so
                                         // rendering changes item sizes.
-                                        image2.Size = new SizeF(
+                                        imageItem.Size = new SizeF(
                                             UnitUtil.ChangeUnit(itemImage.Width, Unit.Pixel, Unit.Point),
                                             UnitUtil.ChangeUnit(itemImage.Height, Unit.Pixel, Unit.Point));
                                         sFrame = new SizeF(item.Size.Width * this.Zoom,
@@ -918,25 +918,25 @@ namespace Mi.BookCover
                         {
                             text = (TextItem)item;
 
-                            @string = "";
+                            displayText = "";
                             font = this.Font;
                             format = new StringFormat();
                             drawBrush = null;
 
                             if (!string.IsNullOrEmpty(text.Text))
                             {
-                                @string = text.Text;
+                                displayText = text.Text;
                             }
                             // A text item shows its data property name before its name, and shows
                             // its text only when both are empty, so the editor shows bindings
                             // rather than content.
                             if (!string.IsNullOrEmpty(item.DataPropertyName))
                             {
-                                @string = item.DataPropertyName;
+                                displayText = item.DataPropertyName;
                             }
                             else if (!string.IsNullOrEmpty(item.Name))
                             {
-                                @string = item.Name;
+                                displayText = item.Name;
                             }
 
                             // The font size is multiplied by zoom because the graphics have no
@@ -995,7 +995,7 @@ namespace Mi.BookCover
                             }
                             drawBrush = new SolidBrush(text.ForeColor);
 
-                            g.DrawString(@string, font, drawBrush, rect, format);
+                            g.DrawString(displayText, font, drawBrush, rect, format);
                             // The font, format and brush were made for this item alone.
                             font.Dispose();
                             format.Dispose();
